@@ -30,6 +30,8 @@ namespace TestDealerService
        /// </summary>
        protected void Page_Load(object sender, EventArgs e)
        {
+           Service wss = null;
+           bool loggedIn = false; // true from a successful LogIn until the logout starts
            try
            {
 
@@ -40,7 +42,7 @@ namespace TestDealerService
 
                lblMessage.Text += "Set Connection: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "<br/>";
                // Set up connection
-               Service wss = new Service(); // main service proxy
+               wss = new Service(); // main service proxy
                
                // One container is shared by the main proxy and later given to the stock and
                // product proxies, so the session cookie set at login goes with every later
@@ -61,6 +63,7 @@ namespace TestDealerService
                if (wss.LogIn(username, pwd))
                {
                    lblMessage.Text += "Login Successful<br />";
+                   loggedIn = true;
                }
                else
                {
@@ -234,6 +237,7 @@ namespace TestDealerService
 
                // LogOut
                lblMessage.Text += "Start logout: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "<br/>";
+               loggedIn = false;
                wss.LogOut();
                // This calls IsLoggedIn again after LogOut, so the page shows whether the sign-out
                // took effect.
@@ -245,7 +249,19 @@ namespace TestDealerService
            catch (Exception ex)
            {
                lblMessage.Text += ex.ToString();
-               
+               // A call that throws after a successful login still logs out, so the remote
+               // session does not stay open.
+               if (loggedIn)
+               {
+                   try
+                   {
+                       wss.LogOut();
+                   }
+                   catch (Exception logOutEx)
+                   {
+                       lblMessage.Text += logOutEx.ToString();
+                   }
+               }
            }
        }
 
